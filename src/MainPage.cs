@@ -9,8 +9,6 @@ using Xamarin.Forms.Xaml;
 
 using SkiaSharp;
 
-using Thermometer.ViewModels;
-
 using Entry = Microcharts.Entry;
 
 namespace Thermometer
