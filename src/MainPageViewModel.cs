@@ -56,11 +56,10 @@ namespace Thermometer
 
         public Feature<Metar> Proximo(Position position, Feature<Metar> primeiro, Feature<Metar> segundo)
         {
-            // Distance is the signed sum of the longitude and latitude differences, with
-            // coordinates read as [longitude, latitude]. Differences of opposite sign cancel:
-            // offsets of +1 and -1 give 0, the same as a point exactly on the station.
-            double lat1 = (position.Longitude - primeiro.Geometry.Coordinates.First()) + (position.Latitude - primeiro.Geometry.Coordinates.Last());
-            double lat2 = (position.Longitude - segundo.Geometry.Coordinates.First()) + (position.Latitude - segundo.Geometry.Coordinates.Last());
+            // Distance is the sum of the absolute longitude and latitude differences, with
+            // coordinates read as [longitude, latitude].
+            double lat1 = Math.Abs(position.Longitude - primeiro.Geometry.Coordinates.First()) + Math.Abs(position.Latitude - primeiro.Geometry.Coordinates.Last());
+            double lat2 = Math.Abs(position.Longitude - segundo.Geometry.Coordinates.First()) + Math.Abs(position.Latitude - segundo.Geometry.Coordinates.Last());
 
             if (lat1 < 0)
             {
@@ -152,7 +151,7 @@ namespace Thermometer
                 String x2 = (position.Longitude + 2).ToString("0.000", culture);
                 String y2 = (position.Latitude + 2).ToString("0.000", culture);
 
-                String url = "https://www.aviationweather.gov/gis/scripts/MetarJSON.php";
+                String url = Environment.GetEnvironmentVariable("METAR_URL") ?? "https://www.aviationweather.gov/gis/scripts/MetarJSON.php";
                 String bbox = $"bbox={x1},{y1},{x2},{y2}";
                 String priority = $"priority=7";
 

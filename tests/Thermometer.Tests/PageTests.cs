@@ -16,7 +16,7 @@ namespace Thermometer.Tests
             return (MainPage)new App().MainPage;
         }
 
-        static IEnumerable<Element> Elements(Element element) =>
+        internal static IEnumerable<Element> Elements(Element element) =>
             new[] { element }.Concat(element.LogicalChildren.SelectMany(Elements));
 
         [Fact]
