@@ -158,10 +158,10 @@ namespace Thermometer
                 // The string has no format placeholders, so both Format calls leave it unchanged.
                 url = string.Format($"{url}?{bbox}&{priority}", string.Empty);
 
-                HttpClient client = new HttpClient();
+                using HttpClient client = new HttpClient();
                 Uri uri = new Uri(string.Format(url, string.Empty));
 
-                HttpResponseMessage response = await client.GetAsync(uri);
+                using HttpResponseMessage response = await client.GetAsync(uri);
 
                 if (response.IsSuccessStatusCode)
                 {
