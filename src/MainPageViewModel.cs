@@ -58,20 +58,20 @@ namespace Thermometer
         {
             // Distance is the sum of the absolute longitude and latitude differences, with
             // coordinates read as [longitude, latitude].
-            double lat1 = Math.Abs(position.Longitude - primeiro.Geometry.Coordinates.First()) + Math.Abs(position.Latitude - primeiro.Geometry.Coordinates.Last());
-            double lat2 = Math.Abs(position.Longitude - segundo.Geometry.Coordinates.First()) + Math.Abs(position.Latitude - segundo.Geometry.Coordinates.Last());
+            double distance1 = Math.Abs(position.Longitude - primeiro.Geometry.Coordinates.First()) + Math.Abs(position.Latitude - primeiro.Geometry.Coordinates.Last());
+            double distance2 = Math.Abs(position.Longitude - segundo.Geometry.Coordinates.First()) + Math.Abs(position.Latitude - segundo.Geometry.Coordinates.Last());
 
-            if (lat1 < 0)
+            if (distance1 < 0)
             {
-                lat1 *= -1;
+                distance1 *= -1;
             }
-            if (lat2 < 0)
+            if (distance2 < 0)
             {
-                lat2 *= -1;
+                distance2 *= -1;
             }
 
             // On a tie the second feature wins.
-            return (lat1 < lat2 ? primeiro : segundo);
+            return (distance1 < distance2 ? primeiro : segundo);
         }
         public async Task ExecuteLoadCommand()
         {
