@@ -68,7 +68,7 @@ namespace Thermometer
             if (ViewModel.Metar != null)
                 if (ViewModel.Metar.Temperature.HasValue)
                     if (ViewModel.Metar.DewPoint.HasValue)
-                        relativeHumidity = (float)((float)ViewModel.Metar.RelativeHumidity.Value);
+                        relativeHumidity = (float)ViewModel.Metar.RelativeHumidity.Value;
 
             entries.Add(new Entry(0)
             {

@@ -89,7 +89,7 @@ namespace Thermometer
             get {
                 // Celsius to Fahrenheit, rounded to a whole degree with halves away from zero.
                 // Example: 21.5 becomes 70.7, shown as 71.
-                return Temperature.HasValue ? Math.Round((1.8 * (Double)Temperature.Value) + 32, 0, MidpointRounding.AwayFromZero) : (Double?)null;
+                return Temperature.HasValue ? Math.Round((1.8 * Temperature.Value) + 32, 0, MidpointRounding.AwayFromZero) : (Double?)null;
             }
         }
 
@@ -124,8 +124,8 @@ namespace Thermometer
                 if (!Temperature.HasValue || !DewPoint.HasValue) {
                     return null;
                 }
-                var t = (Double)DewPoint.Value;
-                var T = (Double)Temperature.Value;
+                var t = DewPoint.Value;
+                var T = Temperature.Value;
                 // Ratio of saturation vapour pressures at dew point and air temperature, as a
                 // rounded percent. Example: temperature 20 and dew point 10 give about 53.
                 return Convert.ToDecimal(Math.Round(100 * (Math.Exp(17.625 * t / (243.04 + t)) / Math.Exp(17.625 * T / (243.04 + T))), 0, MidpointRounding.AwayFromZero));
