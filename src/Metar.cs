@@ -124,11 +124,11 @@ namespace Thermometer
                 if (!Temperature.HasValue || !DewPoint.HasValue) {
                     return null;
                 }
-                var t = DewPoint.Value;
-                var T = Temperature.Value;
+                var dewPoint = DewPoint.Value;
+                var temperature = Temperature.Value;
                 // Ratio of saturation vapour pressures at dew point and air temperature, as a
                 // rounded percent. Example: temperature 20 and dew point 10 give about 53.
-                return Convert.ToDecimal(Math.Round(100 * (Math.Exp(17.625 * t / (243.04 + t)) / Math.Exp(17.625 * T / (243.04 + T))), 0, MidpointRounding.AwayFromZero));
+                return Convert.ToDecimal(Math.Round(100 * (Math.Exp(17.625 * dewPoint / (243.04 + dewPoint)) / Math.Exp(17.625 * temperature / (243.04 + temperature))), 0, MidpointRounding.AwayFromZero));
             }
         }
     }
